@@ -1,0 +1,27 @@
+using com.quavanex.catjdialog;
+using com.quavanex.catjdialog.catjdgxml;
+using com.quavanex.catjsystem;
+using com.quavanex.PPRNBJdialog.ActiveX;
+
+namespace com.quavanex.PPRNBJdialog.ActiveX.xml
+{
+public class CATReportLaunchActiveXCommand_xml : CATXMLWidgetRenderer {
+	/// <summary>
+	/// Adds nothing to the base XML node; the launch is carried only by the html renderer.
+	/// </summary>
+	public override CATXMLNode get(CATDialog iDialog, CATXMLRenderer iRenderer) {
+                CATReportLaunchActiveXCommand activeX = (CATReportLaunchActiveXCommand) iDialog;
+		CATXMLNode catXMLNode = base.get(activeX, iRenderer);
+
+		return (catXMLNode);
+	}
+
+	/// <summary>
+	/// Messages sent back from the client are ignored.
+	/// </summary>
+	public override void process(CATNotificationList iNotifications, CATDialog iDialog, CATXMLNode iMessage, CATXMLRenderer iRenderer) {
+		CATReportLaunchActiveXCommand activeX = (CATReportLaunchActiveXCommand) iDialog;
+
+	}
+}
+}
