@@ -8,7 +8,7 @@ namespace com.quavanex.PPRNBJdialog
 {
 public class PPRAskBox : CATUserDialog
 {
-   private static CATIMonitor _trace = null;
+   private static CATIMonitor _trace = CATTrace.getMonitor("PPRAskBox");
    public CATDialogBox _dialogBox;
    public CATLabel _lblMsg;
 

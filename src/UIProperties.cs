@@ -13,7 +13,7 @@ namespace com.quavanex.PPRNBJdialog
  * <br> to manage and have a consistent behavior of properties managers
  */
 public class UIProperties {
-	public static CATTrace _trace = null;
+	public static CATTrace _trace = CATTrace.getTrace("UIProperties");
 	public JExtProperties _properties = null;
 	public string _repoName = null;
 	public Hashtable _propTable = new Hashtable();

@@ -4,7 +4,7 @@ namespace com.quavanex.PPRNBJdialog.component
 {
 public class CATComboBoxExt : CATComboBox
 {
-	private static CATNotification _dropdownActivated = null;
+	private static CATNotification _dropdownActivated = new CATNotification("DropDownActivated");
 
     private string _text = null;
     private int _width=16;
@@ -19,7 +19,6 @@ public class CATComboBoxExt : CATComboBox
 
   public virtual CATNotification getDropDownActivatedNotification()
   {
-    // Always null here, since nothing assigns it.
     return _dropdownActivated;
   }
 

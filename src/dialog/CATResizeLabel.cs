@@ -84,7 +84,7 @@ namespace com.quavanex.PPRNBJdialog.dialog
 		
 		private bool _hasLink;
 		
-		public static CATNotification _navigate;
+		public static CATNotification _navigate = new CATNotification("Navigate");
 	}
 
 }

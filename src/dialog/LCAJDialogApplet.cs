@@ -267,6 +267,11 @@ namespace com.quavanex.PPRNBJdialog.dialog
 			// The base reads its own attributes first; then each Item child becomes a parameter,
 			// or the list of NLS keys.
 			base.initFromXML(iNode);
+			// The view names the class of the web commands handler, which needs a public
+			// constructor with no arguments.
+			_webCmdsHandler = iNode.getAttr("WebCmdsHandler", null);
+			if (_webCmdsHandler != null)
+				_handlerObj = (IWebCommandsHandler)java.lang.Class.forName(_webCmdsHandler).getConstructor(new java.lang.Class[0]).newInstance(new object[0]);
             java.util.Enumeration enumeration = ((CATXmlDefaultNode)iNode).getChildren();
             while (enumeration.hasMoreElements())
 			{
@@ -374,13 +379,13 @@ namespace com.quavanex.PPRNBJdialog.dialog
 		/// </summary>
         public virtual void _internalFireCommand(System.Object iContext, System.String iCommand)
 		{
-			// Commands are dropped while no handler is set; nothing in this class sets
-			// _handlerObj.
+			// Commands are dropped while no handler is set; initFromXML sets _handlerObj from the
+			// view's WebCmdsHandler attribute.
 			if (_handlerObj != null)
 				_handlerObj.handle(this, iContext, iCommand);
 		}
 
-		public static CATMenuNotification menuNofication;
+		public static CATMenuNotification menuNofication = new CATMenuNotification();
 
 		// Nom des archives comme telles non signees
         private System.String _archives;

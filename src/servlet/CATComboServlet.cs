@@ -59,7 +59,7 @@ namespace com.quavanex.PPRNBJdialog.servlet
             }
         }
         
-        static CATIMonitor _trace;
+        static CATIMonitor _trace = CATTrace.getMonitor("CATComboServlet");
         
         public virtual void  processRequest(String iPath, CATSession iSession, CATServletRequest iRequest, java.io.StringWriter iWriter)
         {

@@ -12,7 +12,7 @@ namespace com.quavanex.PPRNBJdialog.servlet {
 	/// </summary>
 	public abstract class DownloadServletBase : CATServlet {
 		[com.ms.vjsharp.cor.JavaFlags(12)]
-		public static CATIMonitor _trace;
+		public static CATIMonitor _trace = CATTrace.getMonitor("DownloadServletBase");
 
 		[com.ms.vjsharp.cor.JavaFlags(1028)]
 		public abstract String getMimeType(ServletRequestInfo iRequestInfo);

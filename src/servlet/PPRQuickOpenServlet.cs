@@ -12,7 +12,7 @@ namespace com.quavanex.PPRNBJdialog.servlet {
 	/// and the window on first use.
 	/// </summary>
 	public class PPRQuickOpenServlet : CATServlet {
-		private static CATIMonitor _trace;
+		private static CATIMonitor _trace = CATTrace.getMonitor("PPRQuickOpenServlet");
 
 		[com.ms.vjsharp.cor.JavaFlags(26)]
 		private static CATDocumentManager getDocumentManager(CATSession iSession, CATServletRequest iRequest) {
@@ -93,6 +93,18 @@ namespace com.quavanex.PPRNBJdialog.servlet {
 		}
 
 		public PPRQuickOpenServlet() {
+		}
+
+		/// <summary>
+		/// Opens the portal in the session's command window and renders that window to the request.
+		/// </summary>
+		public override void request(String iPath, CATSession iSession, CATServletRequest iRequest) {
+			CATDocumentManager lCommandWindow = getDocumentManager(iSession, iRequest);
+			getPortalDocumentManager(iSession, lCommandWindow, iRequest.getParameter("Application"), iRequest.getParameter("HomePage"));
+
+			CATHTMLSessionManager lSessionManager = (CATHTMLSessionManager)CATSessionManager.getSessionManager(iSession);
+			CATHTMLRenderer lHTMLRenderer = (CATHTMLRenderer)lSessionManager.getRenderer(lCommandWindow, "html");
+			lHTMLRenderer.render(iRequest.getOutput(), iRequest.getRequestURI(), iRequest.getParameters());
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

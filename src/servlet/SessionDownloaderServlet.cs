@@ -29,6 +29,19 @@ namespace com.quavanex.PPRNBJdialog.servlet {
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
+		public override void sendData(ServletRequestInfo iRequestInfo) {
+			// The content is held in the session under the path: bytes as they are, a string as
+			// UTF-8. With none held, the error page is written as for a refused path.
+			Object lData = iRequestInfo._session.getProperty(iRequestInfo._pathInfo);
+			byte[] lBytes = (lData is String) ? System.Text.Encoding.UTF8.GetBytes((String)lData) : lData as byte[];
+			if(lBytes == null)
+				writeError(iRequestInfo, "Message.ServletError");
+			else
+				iRequestInfo._request.getOutput().write(lBytes);
+		}
+
+		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override bool forceDownload(ServletRequestInfo iRequestInfo) {
 			return true;
 		}

@@ -6,7 +6,7 @@ using com.quavanex.PPRNBbase.interfaces;
 namespace com.quavanex.PPRNBJdialog.utils {
 
 	public partial class PPRComboBoxUtils {
-		private static CATIMonitor _trace;
+		private static CATIMonitor _trace = com.quavanex.catjsystem.CATTrace.getMonitor("PPRComboBoxUtils");
 
 		/// <summary>
 		/// These constants are the result codes returned by selectInComboBox and fillComboBox.

@@ -9,7 +9,7 @@ namespace com.quavanex.PPRNBJdialog.component.html
   {
 
     /** @private **/
-    private static CATSize _size;
+    private static CATSize _size = new CATSize(0, 0);
 
     /** @private **/
     public virtual void SendDatas(CATDialog iDialog, CATNotification iNotification, object iData)

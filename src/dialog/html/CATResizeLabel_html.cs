@@ -15,7 +15,7 @@ public class CATResizeLabel_html : CATHTMLWidgetRenderer {
     private const int HSPACE = 4;
 
     public override void render(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, CATDialog iDialog, CATRect iPosition) {
-        com.quavanex.PPRNBJdialog.dialog.html.CATResizeLabel lLabel = (com.quavanex.PPRNBJdialog.dialog.html.CATResizeLabel) iDialog;
+        com.quavanex.PPRNBJdialog.dialog.CATResizeLabel lLabel = (com.quavanex.PPRNBJdialog.dialog.CATResizeLabel) iDialog;
 
         lLabel.addCallback(CATPrivate._refreshTitle, iRenderer, "onInternalChange", null);
 
@@ -108,7 +108,7 @@ public class CATResizeLabel_html : CATHTMLWidgetRenderer {
     /// heading margins.
     /// </summary>
     public override CATSize computeSize(CATDialog iDialog) {
-        com.quavanex.PPRNBJdialog.dialog.html.CATResizeLabel lLabel = (com.quavanex.PPRNBJdialog.dialog.html.CATResizeLabel) iDialog;
+        com.quavanex.PPRNBJdialog.dialog.CATResizeLabel lLabel = (com.quavanex.PPRNBJdialog.dialog.CATResizeLabel) iDialog;
 
         CATSize lCurrentSize = new CATSize(0,0);
 

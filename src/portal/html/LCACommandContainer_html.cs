@@ -7,7 +7,7 @@ namespace com.quavanex.PPRNBJdialog.portal.html
 	{
 
 		private static int MinTitleBarHeight;
-		private static int MaxNameLength;
+		private static int MaxNameLength = -1;
 		private static int TruncationPolicy;
 
 		public override void render (com.quavanex.catjdialog.catjdghtml.CATHTMLRenderer iRenderer, 

@@ -9,7 +9,7 @@ namespace com.quavanex.catjdialog.wp {
 	/// parameters.
 	/// </summary>
 	public class CATGenericStarterController {
-		private static CATIMonitor _trace;
+		private static CATIMonitor _trace = CATTrace.getMonitor("CATGenericStarterController");
 
 		public CATStaticCommandContainer _container;
 		public CATFrame _quickapps;
