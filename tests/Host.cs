@@ -20,6 +20,9 @@ namespace PPRNBJdialog.Tests
             Window = Manager.newCommandWindowCreated(null, false);
         }
 
+        /// <summary>Opens an empty command whose children are rendered in the window's page.</summary>
+        public CATDialog Page() { return Window.activate("Page", null); }
+
         public CATHTMLRenderer Renderer { get { return (CATHTMLRenderer)Manager.getRenderer(Window, "html"); } }
 
         /// <summary>Posts the fields, given as name and value pairs, and answers the page.</summary>

@@ -80,10 +80,12 @@ namespace com.quavanex.catjdialog
             return lValue ?? iDefault;
         }
 
-        /// <summary>The renderer class of a framework widget, in the framework's extension package.</summary>
+        /// <summary>The extension class in the sub-package of the class's package named after the
+        /// extension: a.b.C with html gives a.b.html.C_html.</summary>
         public virtual string getExtensionClass(string iClass, string iExtension)
         {
-            return "com.quavanex.catjdialog.catjdg" + iExtension + "." + iClass.Substring(iClass.LastIndexOf('.') + 1) + "_" + iExtension;
+            int lDot = iClass.LastIndexOf('.');
+            return iClass.Substring(0, lDot + 1) + iExtension + "." + iClass.Substring(lDot + 1) + "_" + iExtension;
         }
 
         public virtual bool isChildDisplayed(CATDialog iChild) { return true; }
