@@ -156,7 +156,8 @@ namespace com.quavanex.catjdialog.catjdghtml.impl
             if (iFrameset) return sb.Append(_content).Append("</html>\n").ToString();
             sb.Append("<body");
             if (_bodyClass != null) sb.Append(" class=\"" + _bodyClass + "\"");
-            foreach (string e in _events) sb.Append(" " + e + "=\"" + attribute(string.Join(" ", _handlers[e])) + "\"");
+            foreach (string e in _events)
+                sb.Append(" " + e + "=\"" + attribute(string.Join(" ", _handlers[e].ConvertAll(h => h.TrimEnd().EndsWith(";") ? h : h + ";"))) + "\"");
             sb.Append(">\n<form name=\"" + getFormName() + "\" method=\"POST\" action=\"" + attribute(iAction) + "\">\n");
             foreach (var h in _hidden)
                 sb.Append("<input type=\"hidden\" name=\"" + h.Key + "\" value=\"" + CATHTMLUtilities.encodeAsHTMLValue(h.Value) + "\">\n");
