@@ -107,7 +107,7 @@ namespace PPRNBJdialog.Tests
             CATServletRequest lRequest = Request();
             new Redirecting().request("/a.txt", lHost.Session, lRequest);
             Assert.Equal("http://files/a.txt", lRequest.getRedirect());
-            Assert.Equal(0, lRequest.getBodyBytes().Length);
+            Assert.Empty(lRequest.getBodyBytes());
 
             lRequest = Request();
             new Refusing().request("/a.txt", lHost.Session, lRequest);

@@ -139,6 +139,12 @@ namespace com.quavanex.catjdialog
         public void _internalSetSelection(CATNotificationList iNotifications, string s) { setSelection(s); }
     }
 
+    public class CATJDialogPrefs
+    {
+        /// <summary>The setting ToolbarDisplayPolicy, 0 when unset.</summary>
+        public static int getToolbarDisplayPolicy(com.quavanex.catjsystem.CATSetting s) { return s.getInteger("ToolbarDisplayPolicy", 0); }
+    }
+
     public class CATToolbar : CATDialog
     {
         public CATToolbar(CATDialog iParent, string iName) : base(iParent, iName) { }
@@ -222,14 +228,5 @@ namespace com.quavanex.catjdialog
     {
         public static bool isLooseConstr(CATRect iPosition) { return iPosition != null && (iPosition.constraints & 1) != 0; }
         public static bool isHJust(CATRect iPosition) { return iPosition != null && (iPosition.constraints & 2) != 0; }
-    }
-}
-
-namespace com.quavanex.catjdialog
-{
-    public class CATJDialogPrefs
-    {
-        /// <summary>The setting ToolbarDisplayPolicy, 0 when unset.</summary>
-        public static int getToolbarDisplayPolicy(com.quavanex.catjsystem.CATSetting s) { return s.getInteger("ToolbarDisplayPolicy", 0); }
     }
 }
