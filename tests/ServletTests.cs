@@ -146,9 +146,13 @@ namespace PPRNBJdialog.Tests
         }
 
         [Fact]
-        public void QuickOpenWithoutHomePageOpensTheDefaultOne()
+        public void QuickOpenWithoutHomePageTriesTheDefaultOne()
         {
-            Assert.Throws<java.lang.ClassNotFoundException>(() => new PPRQuickOpenServlet().request("", new CATSession(), Request()));
+            var lSession = new CATSession();
+            CATServletRequest lRequest = Request();
+            new PPRQuickOpenServlet().request("", lSession, lRequest);
+            Assert.Null(((CATHTMLSessionManager)CATSessionManager.getSessionManager(lSession)).getCommandWindow(null).getActiveCommand());
+            Assert.Contains("<form name=\"CATForm\"", lRequest.getBody());
         }
     }
 }

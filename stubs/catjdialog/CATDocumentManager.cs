@@ -66,12 +66,13 @@ namespace com.quavanex.catjdialog
 
         public virtual CATDialog _internalDoActivate(bool iRecord, string iCommand, string iDocument)
         {
-            return _addCommand(iCommand, iDocument)._command;
+            Command lCommand = _addCommand(iCommand, iDocument);
+            return lCommand == null ? null : lCommand._command;
         }
 
         public virtual CATDialog _internalDoStack(bool iCheck, string iCommand, string iDocument)
         {
-            return _addCommand(iCommand, iDocument)._command;
+            return _internalDoActivate(true, iCommand, iDocument);
         }
 
         public virtual CATDialog _internalDoStack(bool iCheck, bool iInStacker, java.lang.Class iClass, string iDocument, string iCommandName)
@@ -80,9 +81,13 @@ namespace com.quavanex.catjdialog
             return push(CATPrivate.newCommand(iClass._type, this, lName, iDocument));
         }
 
+        /// <summary>Creates and pushes the command; null when no class or view describes it.</summary>
         public Command _addCommand(string iCommand, string iDocument)
         {
-            return new Command { _command = push(CATPrivate.createCommand(this, iCommand, iDocument)) };
+            CATDialog lCommand;
+            try { lCommand = CATPrivate.createCommand(this, iCommand, iDocument); }
+            catch (java.lang.ClassNotFoundException) { return null; }
+            return new Command { _command = push(lCommand) };
         }
 
         private CATDialog push(CATDialog iCommand)
