@@ -69,9 +69,7 @@ namespace com.quavanex.PPRNBbase.resource
 
         public string getProperty(string iKey)
         {
-            string lValue = null;
-            foreach (var e in _entries) if (e.Key == iKey) lValue = e.Value;
-            return lValue;
+            return com.quavanex.catjsystem.CATProperties.get(_entries, iKey);
         }
 
         /// <summary>The integer value, or 0 when the key is missing or not a number.</summary>

@@ -132,9 +132,7 @@ namespace com.quavanex.catjdialog
 
         public string getCommandProperty(CATSession iSession, string cmd, string iProperty)
         {
-            string lValue = null;
-            foreach (var e in entries()) if (e.Key == cmd + "." + iProperty) lValue = e.Value;
-            return lValue;
+            return CATProperties.get(entries(), cmd + "." + iProperty);
         }
 
         /// <summary>The commands in file order, those of the given groups when groups are given.</summary>

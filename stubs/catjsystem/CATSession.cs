@@ -79,10 +79,7 @@ namespace com.quavanex.catjsystem
 
         public string get(string iCatalog, string iKey)
         {
-            var lEntries = CATProperties.load(System.IO.Path.Combine(_env._directory, "msgcatalog", iCatalog + ".properties"));
-            string lValue = null;
-            if (lEntries != null) foreach (var e in lEntries) if (e.Key == iKey) lValue = e.Value;
-            return lValue;
+            return CATProperties.get(CATProperties.load(System.IO.Path.Combine(_env._directory, "msgcatalog", iCatalog + ".properties")), iKey);
         }
     }
 
@@ -95,10 +92,8 @@ namespace com.quavanex.catjsystem
         /// <summary>The integer setting of that name, or the default when it is unset.</summary>
         public int getInteger(string iName, int iDefault)
         {
-            var lEntries = CATProperties.load(System.IO.Path.Combine(_env._directory, "settings.properties"));
-            int lValue = iDefault;
-            if (lEntries != null) foreach (var e in lEntries) if (e.Key == iName) lValue = int.Parse(e.Value.Trim());
-            return lValue;
+            string lValue = CATProperties.get(CATProperties.load(System.IO.Path.Combine(_env._directory, "settings.properties")), iName);
+            return lValue == null ? iDefault : int.Parse(lValue.Trim());
         }
     }
 
@@ -151,6 +146,14 @@ namespace com.quavanex.catjsystem
                 _files[iPath] = lEntries;
                 return lEntries;
             }
+        }
+
+        /// <summary>The value of the key's last entry, or null (also when there are no entries).</summary>
+        internal static string get(List<KeyValuePair<string, string>> iEntries, string iKey)
+        {
+            string lValue = null;
+            if (iEntries != null) foreach (var e in iEntries) if (e.Key == iKey) lValue = e.Value;
+            return lValue;
         }
 
         internal static List<KeyValuePair<string, string>> parse(string iText)
