@@ -56,7 +56,7 @@ namespace com.quavanex.catjdialog
         public CATLabel(CATDialog iParent, string iName) : this(iParent, iName, 0) { }
         public CATLabel(CATDialog iParent, string iName, int iLevel) : base(iParent, iName) { _level = iLevel; }
 
-        public void setTitle(string iTitle) { _title = iTitle; }
+        public void setTitle(string iTitle) { _title = iTitle; sendNotification(CATPrivate._refreshTitle); }
         public string getTitle() { return _title; }
         public bool hasTitle() { return _title != null; }
         public int getLevel() { return _level; }

@@ -19,7 +19,7 @@ namespace com.quavanex.catjsystem
         private static int _count;
 
         private readonly string _id;
-        private readonly CATEnvironment _env = new CATEnvironment(System.AppContext.BaseDirectory);
+        private static readonly CATEnvironment _env = new CATEnvironment(System.AppContext.BaseDirectory);
         private readonly Dictionary<string, object> _properties = new Dictionary<string, object>();
         private readonly Dictionary<string, object> _volatile = new Dictionary<string, object>();
         private readonly java.util.Vector _asserts = new java.util.Vector();

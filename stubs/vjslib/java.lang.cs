@@ -32,6 +32,7 @@ namespace java.lang
     /// <summary>A class object over a .NET type; forName searches the loaded assemblies.</summary>
     public class Class
     {
+        private static bool _folderLoaded;
         private static readonly global::System.Collections.Generic.Dictionary<string, global::System.Type> _found =
             new global::System.Collections.Generic.Dictionary<string, global::System.Type>();
         internal readonly global::System.Type _type;
@@ -40,7 +41,7 @@ namespace java.lang
 
         public static Class FromType(global::System.Type t) { return t == null ? null : new Class(t); }
 
-        /// <summary>The .NET type of that full name in the loaded assemblies, or null.</summary>
+        /// <summary>The .NET type of that full name in the application's assemblies, or null.</summary>
         internal static global::System.Type findType(string iName)
         {
             lock (_found)
@@ -49,6 +50,14 @@ namespace java.lang
                 if (iName == null || _found.TryGetValue(iName, out t)) return t;
                 foreach (var a in global::System.AppDomain.CurrentDomain.GetAssemblies())
                     if ((t = a.GetType(iName, false)) != null) break;
+                // Like a class path: the application's assemblies not loaded yet are loaded once.
+                if (t == null && !_folderLoaded)
+                {
+                    _folderLoaded = true;
+                    foreach (string f in global::System.IO.Directory.GetFiles(global::System.AppContext.BaseDirectory, "*.dll"))
+                        try { global::System.Reflection.Assembly.LoadFrom(f); } catch (global::System.Exception) { }
+                    return findType(iName);
+                }
                 if (t != null) _found[iName] = t;
                 return t;
             }
