@@ -50,7 +50,7 @@ namespace com.quavanex.PPRNBJdialog.component.html
 			iDocumentWriter.writeln("</textarea>");
 			iDocumentWriter.removeIndent();
 			iDocumentWriter.write("</td>" +
-                                  "<td valign='top' align'left'");
+                                  "<td valign='top' align='left'");
 			iDocumentWriter.write(">");
 			iDocumentWriter.addIndent();
 			

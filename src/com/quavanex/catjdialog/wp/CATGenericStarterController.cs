@@ -60,16 +60,15 @@ namespace com.quavanex.catjdialog.wp {
 					continue;
 				}
 
-				// The match is case-insensitive. "Area3" and "AREA3" both count for id 3. It is a
-				// suffix test, so "area13" also matches id 3.
+				// The match is case-insensitive. "Area3" and "AREA3" both count for id 3; "area13"
+				// does not.
 				lStr = lStr.ToLower(System.Globalization.CultureInfo.InvariantCulture);
-				if(lStr.StartsWith("area", StringComparison.Ordinal) && lStr.EndsWith(Convert.ToString(_id, 10), StringComparison.Ordinal)) {
+				if(lStr.Equals("area" + Convert.ToString(_id, 10), StringComparison.Ordinal)) {
 					_trace.traceText("--> add a Starter command: [" + lCommands[i] + "]");
 					if(lServer.getCommandProperty(lSession, lCommands[i], "Starter") == null)
 						_trace.traceText("Warning: command [" + lCommands[i] + "] is marked as DefaultPos='" + lStr + "' but not specified to be a 'Starter'.");
 
-					// This throws if the text after "area" is not a number. The resulting value is
-					// not used further here.
+					// The text after "area" is the id. The resulting value is not used further here.
 					int lOffset = Convert.ToInt32(lStr.Substring(4), 10);
 					String lDefaultDoc = lServer.getCommandProperty(lSession, lCommands[i], "DefaultDoc");
 					try {
