@@ -29,7 +29,7 @@ namespace java.lang
         public static bool isDigit(char c) { return char.IsDigit(c); }
     }
 
-    /// <summary>A class object over a .NET type; forName searches the loaded assemblies.</summary>
+    /// <summary>A class object over a .NET type; forName searches the application's assemblies.</summary>
     public class Class
     {
         private static bool _folderLoaded;
