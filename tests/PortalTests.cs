@@ -67,6 +67,7 @@ namespace PPRNBJdialog.Tests
             var lHost = new Host();
             LCAPortal lPortal = Portal(lHost);
             var lTransient = (LCAWorkArea.LCATransientStackContainer)lPortal.getWorkArea().getTransientArea();
+            Assert.False(((LCACommandContainer)lPortal.getWorkArea().getPersistentArea()).isCommandAccessible("Invoices"));
             lPortal.activate("Invoices", null);
             lPortal.activate("Customers", null);
             Assert.Equal("Customers", Name((CATDocumentManager)lPortal.getWorkArea().getPersistentArea()));
@@ -81,8 +82,10 @@ namespace PPRNBJdialog.Tests
             Assert.Null(lHost.Session.getProperty(StackArea + "@VISIBILITY"));
 
             lTransient._internalCloseAll(null);
+            Assert.False(lTransient.isScrollable());
             lPortal.stack("Orders", null);
             Assert.Equal(1, lTransient._stacks.size());
+            Assert.Equal("Orders", Name(lTransient));
         }
 
         [Fact]

@@ -131,6 +131,9 @@ namespace PPRNBJdialog.Tests
             Assert.Contains("window.document.forms['submitDatas'].submit();", lPage);
             CATSize lSize = lHost.Renderer.getSize(lSubmit);
             Assert.Equal(0, lSize.w + lSize.h);
+
+            lSubmit.setURL("http://host/find?q=\"a b\"");
+            Assert.Contains("<form ACTION=\"http://host/find?q=&quot;a b&quot;\" name=", lHost.Post());
         }
 
         [Fact]

@@ -69,14 +69,14 @@ namespace PPRNBJdialog.Tests
             CATServletRequest lRequest = Request();
             new SessionDownloaderServlet().request("/report.csv", lHost.Session, lRequest);
             Assert.Equal("text/csv", lRequest.getContentType());
-            Assert.Equal("attachment; filename=report.csv", lRequest.getHeader("Content-disposition"));
+            Assert.Equal("attachment; filename=\"report.csv\"", lRequest.getHeader("Content-disposition"));
             Assert.Equal("a;b\né", lRequest.getBody());
 
             lHost.Session.setProperty("résumé.bin", new byte[] { 1, 2 });
             lRequest = Request();
             new SessionDownloaderServlet().request("/résumé.bin", lHost.Session, lRequest);
             Assert.Equal("text/plain", lRequest.getContentType());
-            Assert.Equal("attachment; filename=r%C3%A9sum%C3%A9.bin", lRequest.getHeader("Content-disposition"));
+            Assert.Equal("attachment; filename=\"r%C3%A9sum%C3%A9.bin\"", lRequest.getHeader("Content-disposition"));
             Assert.Equal(new byte[] { 1, 2 }, lRequest.getBodyBytes());
         }
 
@@ -86,6 +86,10 @@ namespace PPRNBJdialog.Tests
             var lHost = new Host();
             CATServletRequest lRequest = Request();
             new SessionDownloaderServlet().request("/missing", lHost.Session, lRequest);
+            Assert.Contains("The request could not be served.", lRequest.getBody());
+
+            lRequest = Request();
+            new SessionDownloaderServlet().request("", lHost.Session, lRequest);
             Assert.Contains("The request could not be served.", lRequest.getBody());
         }
 

@@ -129,8 +129,9 @@ public abstract class LCACommandContainer : CATDocumentManager
 	/// </summary>
 	public virtual bool isCommandAccessible(String iCommandName)
 	{
-		// Assumes a non-null enumeration; an override that returns null here would throw.
+		// A null enumeration means no accessible command.
 		var lEnum = getAccessibleCommands();
+		if ( lEnum == null ) return false;
 		
 		while (lEnum.hasMoreElements())
 			if (((CATDialog)lEnum.nextElement()).getName().Equals(iCommandName)) return true;

@@ -725,12 +725,16 @@ public override void unstack()
 	public virtual void clearEmptyStacks()
 	{
 		// The index advances only when nothing is removed, so the stack moved into slot i is
-		// checked too.
+		// checked too. The last stack left is kept, even empty, so _stacks never becomes empty, and
+		// when the current stack is dropped the last one becomes current.
 		for ( int i=0 ; i<_stacks.size() ; )
 		{
 			java.util.Vector lStack = (java.util.Vector)_stacks.elementAt(i);
-			if ( lStack.size() == 0 )
+			if ( lStack.size() == 0 && _stacks.size() > 1 )
+			{
 			_stacks.removeElementAt(i);
+			if ( lStack == _stack ) _stack = (java.util.Vector)_stacks.lastElement();
+			}
 			else
 			++i;
 		}

@@ -71,48 +71,52 @@ namespace com.quavanex.PPRNBJdialog.servlet
             
             CATComboBoxExt widget = (CATComboBoxExt) hsm.getComponent(widgetPath);
             
-            // Each begin event here is paired with the end event at the end of the method; an
-            // exception in between skips the end call.
+            // Each begin event here is paired with the end event, which runs even when an
+            // exception is thrown in between.
             CATPrivate.fireBeforeEventProcessing(iSession, null);
-            
-            bool hasListener = widget.hasCallback(widget.getDropDownActivatedNotification());
-            // With no drop-down listener or no text parameter the body stays empty and the item
-            // list is not rebuilt.
-            if (hasListener && text != null)
+            try
             {
-                // maj du texte dans la couche swing
-                widget.setText(text);
-                
-                // liste des éléments de la combo
-                widget.sendNotification(widget.getDropDownActivatedNotification());
-                               
-                // XML pour mettre à jour les items de la combo
-                StringBuffer buffer = new StringBuffer("");
-                buffer.append("<root>");
-                java.util.Enumeration enumeration = widget.getItems();
-                while (enumeration.hasMoreElements())
+                bool hasListener = widget.hasCallback(widget.getDropDownActivatedNotification());
+                // With no drop-down listener or no text parameter the body stays empty and the item
+                // list is not rebuilt.
+                if (hasListener && text != null)
                 {
-                    String item = ((String) enumeration.nextElement());
-                    String encodedItem = CATUtilities.encodeToJsString(item);
-                    buffer.append("<item>" + encodedItem + "</item>");
-                    // With an item translator each item is followed by its label, so the XML
-                    // alternates value and label elements; without one it contains values only.
-                    if (widget.getItemTranslator() != null)
-                    {
-                        String encodedLabel = CATUtilities.encodeToJsString(widget.getItemTranslator().translate(widget, item));
-                        buffer.append("<item>" + encodedLabel + "</item>");
-                    }
-                }
-                buffer.append("</root>");
+                    // maj du texte dans la couche swing
+                    widget.setText(text);
                 
-                iWriter.write(buffer.ToString());
+                    // liste des éléments de la combo
+                    widget.sendNotification(widget.getDropDownActivatedNotification());
+                               
+                    // XML pour mettre à jour les items de la combo
+                    StringBuffer buffer = new StringBuffer("");
+                    buffer.append("<root>");
+                    java.util.Enumeration enumeration = widget.getItems();
+                    while (enumeration.hasMoreElements())
+                    {
+                        String item = ((String) enumeration.nextElement());
+                        String encodedItem = CATUtilities.encodeToJsString(item);
+                        buffer.append("<item>" + encodedItem + "</item>");
+                        // With an item translator each item is followed by its label, so the XML
+                        // alternates value and label elements; without one it contains values only.
+                        if (widget.getItemTranslator() != null)
+                        {
+                            String encodedLabel = CATUtilities.encodeToJsString(widget.getItemTranslator().translate(widget, item));
+                            buffer.append("<item>" + encodedLabel + "</item>");
+                        }
+                    }
+                    buffer.append("</root>");
+                
+                    iWriter.write(buffer.ToString());
+                }
+                else
+                {
+                    iWriter.write("");
+                }
             }
-            else
+            finally
             {
-                iWriter.write("");
+                CATPrivate.fireEndOfEventProcessing(iSession);
             }
-           
-            CATPrivate.fireEndOfEventProcessing(iSession);
         }
 
     }

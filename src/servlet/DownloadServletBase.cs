@@ -51,9 +51,8 @@ namespace com.quavanex.PPRNBJdialog.servlet {
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
 		public override void request(String iPathInfo, CATSession iSession, CATServletRequest iRequest) {
 			// A leading slash is stripped so subclasses see a bare name, for example "/report.txt"
-			// becomes "report.txt". An empty path would throw here, because index 0 does not
-			// exist.
-			if((iPathInfo != null) && (iPathInfo[0] == '/'))
+			// becomes "report.txt".
+			if((iPathInfo != null) && (iPathInfo.Length > 0) && (iPathInfo[0] == '/'))
 				iPathInfo = iPathInfo.Substring(1);
 			_trace.traceText("iPathInfo = " + iPathInfo);
 			ServletRequestInfo lRequestInfo = new ServletRequestInfo(iRequest, iSession, iPathInfo);
@@ -90,9 +89,9 @@ namespace com.quavanex.PPRNBJdialog.servlet {
 						lFileName = encodeFileName(lFileName);
 						_trace.traceText("fileName encoded = [" + lFileName + "]");
 						if(forceDownload(lRequestInfo))
-							lRequestInfo._request.setHeader("Content-disposition", "attachment; filename=" + lFileName);
+							lRequestInfo._request.setHeader("Content-disposition", "attachment; filename=\"" + lFileName + "\"");
 						else
-							lRequestInfo._request.setHeader("Content-disposition", "inline; filename=" + lFileName);
+							lRequestInfo._request.setHeader("Content-disposition", "inline; filename=\"" + lFileName + "\"");
 					}
 					sendData(lRequestInfo);
 				}
@@ -113,9 +112,10 @@ namespace com.quavanex.PPRNBJdialog.servlet {
 						sb.Append(lCharBuffer[i]);
 					}
 					else {
-						// Characters are encoded one at a time, so each half of a surrogate pair
-						// is encoded separately rather than as a single code point.
-						byte[] lBytes = System.Text.Encoding.UTF8.GetBytes(new String(lCharBuffer, i ,1));
+						// A surrogate pair is encoded as one code point.
+						int lLength = (Char.IsHighSurrogate(lCharBuffer[i]) && i + 1 < lCharBuffer.Length) ? 2 : 1;
+						byte[] lBytes = System.Text.Encoding.UTF8.GetBytes(new String(lCharBuffer, i ,lLength));
+						i += lLength - 1;
 						for (int j = 0; j < lBytes.Length; j++) {
 							String lHexString = ((int)lBytes[j]).ToString("X");
 							// Each byte is padded to exactly two hex digits. For example, 0x0A

@@ -117,8 +117,8 @@ namespace com.quavanex.PPRNBJdialog.utils {
 
 		public virtual String external2internal(CATDialog iDialog, String iExternalValue) {
 			// This direction works even when only the forward map exists, by returning the input
-			// unchanged.
-			String lInternalValue = (String)((_external2Internal != null) ? _external2Internal.get(iExternalValue) : null);
+			// unchanged; a null input gives null.
+			String lInternalValue = (String)((_external2Internal != null && iExternalValue != null) ? _external2Internal.get(iExternalValue) : null);
 			if(lInternalValue == null) lInternalValue = iExternalValue;
 			return lInternalValue;
 		}

@@ -34,7 +34,7 @@ namespace com.quavanex.PPRNBJdialog.component.html
       if (LlSubmitURL.getURL() != null)
       {
         iDocumentWriter.writeln ("</form>");
-        iDocumentWriter.writeln ("<form ACTION=\""+LlSubmitURL.getURL()+"\" "+
+        iDocumentWriter.writeln ("<form ACTION=\""+CATHTMLUtilities.encodeAsHTMLValue(LlSubmitURL.getURL())+"\" "+
 	"name=\"submitDatas\" method=POST>");
         iDocumentWriter.addBodyEventHandler ("onLoad","window.document.forms['submitDatas'].submit();");
       }

@@ -65,7 +65,7 @@ public class CATResizeLabel_html : CATHTMLWidgetRenderer {
             iDocumentWriter.write(" src='"+iRenderer.getIconURI(lLabel.getImage())+"'");
             // The image starts hidden and resizeImage from ResizeImage.js receives the label's max
             // width and height once it has loaded.
-            iDocumentWriter.write(" onload=\"resizeImage(this, "+lLabel.getMaxWidth()+", " + lLabel.getMaxHeight()+")\" style=\"visibility=hidden;\"");
+            iDocumentWriter.write(" onload=\"resizeImage(this, "+lLabel.getMaxWidth()+", " + lLabel.getMaxHeight()+")\" style=\"visibility:hidden;\"");
 
             if (lLabel.getTooltip() != null) {
                 iDocumentWriter.write(" title='");

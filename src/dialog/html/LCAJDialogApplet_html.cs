@@ -202,7 +202,7 @@ public class LCAJDialogApplet_html : CATHTMLWidgetRenderer,CATIWidgetMenuSupport
 						 "src='" + blankIcon + "' " +
 						 "style='width:"+maxWidth+"px; height:0px; border:0px' /></td></tr>");
 		
-		iWriter.writeln("<tr style='margin:0px; padding:0px; height=100%' >");
+		iWriter.writeln("<tr style='margin:0px; padding:0px; height:100%' >");
 		iWriter.writeln("<td style='margin:0px; padding:0px; '>");
 		iWriter.writeln("<img id='" + highName + "' " +
 						 "src='" + blankIcon + "' " +
