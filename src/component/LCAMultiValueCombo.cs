@@ -81,7 +81,7 @@ namespace com.quavanex.PPRNBJdialog.component
 
       string[] LlRes = new string [LlVec.size ()];
 
-      LlVec.copyInto ((object[]) LlRes);
+      LlVec.copyInto (LlRes);
 
       return LlRes;
     }

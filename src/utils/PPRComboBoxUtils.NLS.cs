@@ -17,7 +17,7 @@ namespace com.quavanex.PPRNBJdialog.utils {
 				for(int i = 0; i < newList.Length; i++)
 					lNames[i] = newList[i].getInternalName();
 			}
-			cb.setItemTranslator(new PPRCATTranslator(((CATDialog)cb).getSession(), newList, false));
+			cb.setItemTranslator(new PPRCATTranslator(cb.getSession(), newList, false));
 			return fillComboBox(cb, lNames, newSelection, changeSelection);
 		}
 
@@ -29,7 +29,7 @@ namespace com.quavanex.PPRNBJdialog.utils {
 				for(int i = 0; i < lNames.Length; i++)
 					lNames[i] = newList.getInternalName(i);
 			}
-			cb.setItemTranslator(new PPRCATTranslator(((CATDialog)cb).getSession(), newList, false));
+			cb.setItemTranslator(new PPRCATTranslator(cb.getSession(), newList, false));
 			return fillComboBox(cb, lNames, newSelection, changeSelection);
 		}
 	}

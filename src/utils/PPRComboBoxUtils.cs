@@ -23,7 +23,7 @@ namespace com.quavanex.PPRNBJdialog.utils {
 		[com.ms.vjsharp.cor.JavaFlags(25)]
 		public static int selectInComboBox(CATComboBox cb, String newSelection, bool changeSelection) {
 			int lResult = SELECTION_NOT_CHANGED;
-			if(_trace.isTracing(1)) _trace.traceText("PPRComboBoxUtils.selectInComboBox " + ((CATDialog)cb).getName() + " :" + newSelection);
+			if(_trace.isTracing(1)) _trace.traceText("PPRComboBoxUtils.selectInComboBox " + cb.getName() + " :" + newSelection);
 
 			//Change selection only when required
 			String lSelectedItem = cb.getSelection();
@@ -49,7 +49,7 @@ namespace com.quavanex.PPRNBJdialog.utils {
 					}
 					else {
 						lResult = SELECTION_NOT_FOUND;
-						if(_trace.isTracing(1)) _trace.traceText("PPRComboBoxUtils.selectInComboBox " + ((CATDialog)cb).getName() + " :" + newSelection + " not found !");
+						if(_trace.isTracing(1)) _trace.traceText("PPRComboBoxUtils.selectInComboBox " + cb.getName() + " :" + newSelection + " not found !");
 					}
 				}
 			}
@@ -72,7 +72,7 @@ namespace com.quavanex.PPRNBJdialog.utils {
 				lNewList = newList;
 
 			if(_trace.isTracing(1))
-				_trace.traceText("PPRComboBoxUtils.fillComboBox " + ((CATDialog)cb).getName() + " #" + lNewList.Length + " newSelection:" + newSelection);
+				_trace.traceText("PPRComboBoxUtils.fillComboBox " + cb.getName() + " #" + lNewList.Length + " newSelection:" + newSelection);
 			// Items are replaced before the selection is chosen, so any index set afterwards
 			// refers to the new list.
 			cb.setItems(lNewList);
@@ -97,7 +97,7 @@ namespace com.quavanex.PPRNBJdialog.utils {
 						else {
 							lResult = SELECTION_NOT_FOUND;
 							if(_trace.isTracing(1))
-								_trace.traceText("PPRComboBoxUtils.fillComboBox " + ((CATDialog)cb).getName() + " :" + newSelection + " not found !");
+								_trace.traceText("PPRComboBoxUtils.fillComboBox " + cb.getName() + " :" + newSelection + " not found !");
 						}
 					}
 				}

@@ -10,8 +10,7 @@ public class CATReportLaunchActiveXCommand_xml : CATXMLWidgetRenderer {
 	/// Adds nothing to the base XML node; the launch is carried only by the html renderer.
 	/// </summary>
 	public override CATXMLNode get(CATDialog iDialog, CATXMLRenderer iRenderer) {
-                CATReportLaunchActiveXCommand activeX = (CATReportLaunchActiveXCommand) iDialog;
-		CATXMLNode catXMLNode = base.get(activeX, iRenderer);
+		CATXMLNode catXMLNode = base.get(iDialog, iRenderer);
 
 		return (catXMLNode);
 	}
@@ -20,8 +19,6 @@ public class CATReportLaunchActiveXCommand_xml : CATXMLWidgetRenderer {
 	/// Messages sent back from the client are ignored.
 	/// </summary>
 	public override void process(CATNotificationList iNotifications, CATDialog iDialog, CATXMLNode iMessage, CATXMLRenderer iRenderer) {
-		CATReportLaunchActiveXCommand activeX = (CATReportLaunchActiveXCommand) iDialog;
-
 	}
 }
 }

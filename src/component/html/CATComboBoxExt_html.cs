@@ -15,7 +15,7 @@ namespace com.quavanex.PPRNBJdialog.component.html
     {
       CATComboBoxExt LlComboBox = (CATComboBoxExt)iDialog;
       string LlThemeName = "Theme_" + CATTheme.getThemeName(LlComboBox);
-      string LlSelection = ((CATComboBoxExt)iDialog).getSelection();
+      string LlSelection = LlComboBox.getSelection();
       if (LlSelection == null)
         LlSelection = "";
       string LlName = iRenderer.getName(iDialog);
@@ -161,7 +161,7 @@ namespace com.quavanex.PPRNBJdialog.component.html
 
         LlInitScript.append("[");
         bool LlFirst = true;
-        for (Enumeration LlEnumeration = ((CATComboBoxExt) iDialog).getItems(); LlEnumeration.hasMoreElements();)
+        for (Enumeration LlEnumeration = LlComboBox.getItems(); LlEnumeration.hasMoreElements();)
         {
           string LlText = (string)LlEnumeration.nextElement();
           if (LlFirst)

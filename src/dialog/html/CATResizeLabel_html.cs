@@ -60,7 +60,7 @@ public class CATResizeLabel_html : CATHTMLWidgetRenderer {
         if (lLabel.hasImage()) {
             // specify the <IMG> src
             iDocumentWriter.write("<img border=0"); 
-            iDocumentWriter.write(" hspace=" + (int)HSPACE);
+            iDocumentWriter.write(" hspace=" + HSPACE);
             iDocumentWriter.write(" name='IMGResize@" + widgetName + "'");
             iDocumentWriter.write(" src='"+iRenderer.getIconURI(lLabel.getImage())+"'");
             // The image starts hidden and resizeImage from ResizeImage.js receives the label's max
