@@ -45,18 +45,9 @@ namespace com.quavanex.PPRNBJdialog.servlet
                 }
             }
             
-            if (_trace.isTracing(0))
-            {
-                java.io.Writer out2 = new java.io.OutputStreamWriter(iRequest.getOutput(), "UTF8");
-                out2.write(writer.ToString());
-                out2.flush();
-            }
-            else
-            {
-                java.io.Writer out1 = new java.io.OutputStreamWriter(iRequest.getOutput(), "UTF8");
-                out1.write(writer.ToString());
-                out1.flush();
-            }
+            java.io.Writer output = new java.io.OutputStreamWriter(iRequest.getOutput(), "UTF8");
+            output.write(writer.ToString());
+            output.flush();
         }
         
         static CATIMonitor _trace = CATTrace.getMonitor("CATComboServlet");

@@ -151,10 +151,9 @@ namespace com.quavanex.PPRNBJdialog.servlet {
 					return;
 				}
 
-				System.Text.StringBuilder empty = new System.Text.StringBuilder();
 				// The message box is stacked before rendering so that it appears in the page that
 				// gets written.
-				docMgr.stack("lcaMessageBox", empty.ToString());
+				docMgr.stack("lcaMessageBox", "");
 				_trace.traceText("_name = " + _name);
 
 				CATHTMLRenderer lHTMLRenderer = (CATHTMLRenderer)lSessionManager.getRenderer(docMgr, "html");
@@ -167,8 +166,7 @@ namespace com.quavanex.PPRNBJdialog.servlet {
 
 				lHTMLRenderer.render(iRequestInfo._request.getOutput(), lServletURI, iRequestInfo._request.getParameters());
 			}
-			catch(java.io.IOException lExceptionCatched) {
-				java.io.IOException e = lExceptionCatched;
+			catch(java.io.IOException e) {
 				_trace.traceText(e.getMessage());
 			}
 		}

@@ -12,9 +12,6 @@ namespace com.quavanex.PPRNBJdialog.utils {
 		private java.util.Hashtable _external2Internal;
 
 		public PPRCATTranslator(CATSession iSession, PPRNLSStringArrayIF list, bool iSupportExt2Int) {
-			_nlsStringArray = null;
-			_internal2External = null;
-			_external2Internal = null;
 			_nlsStringArray = list;
 
 			if(list != null) {
@@ -41,10 +38,6 @@ namespace com.quavanex.PPRNBJdialog.utils {
 		/// Null entries, and entries whose internal or localized name is null, are skipped.
 		/// </summary>
 		public PPRCATTranslator(CATSession iSession, PPRNLSStringIF[] list, bool iSupportExt2Int) {
-			_nlsStringArray = null;
-			_internal2External = null;
-			_external2Internal = null;
-
 			this._internal2External = new java.util.Hashtable();
 			this._external2Internal = (iSupportExt2Int ? new java.util.Hashtable() : null);
 			if(list != null) {
@@ -68,19 +61,11 @@ namespace com.quavanex.PPRNBJdialog.utils {
 		/// that direction.
 		/// </summary>
 		public PPRCATTranslator(java.util.Hashtable iInternal2External, java.util.Hashtable iExternal2Internal) {
-			_nlsStringArray = null;
-			_internal2External = null;
-			_external2Internal = null;
-
 			this._internal2External = iInternal2External;
 			this._external2Internal = iExternal2Internal;
 		}
 
 		public PPRCATTranslator(String[] iInternalValues, String[] iExternalValues, bool iSupportExt2Int) {
-			_nlsStringArray = null;
-			_internal2External = null;
-			_external2Internal = null;
-
 			this._internal2External = new java.util.Hashtable();
 			this._external2Internal = (iSupportExt2Int ? new java.util.Hashtable() : null);
 			// Arrays of different lengths, or a null array, leave both maps empty rather than

@@ -10,10 +10,9 @@ public class CATReportLaunchActiveXCommand_html : CATHTMLWidgetRenderer
    public override void render(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iStream, CATDialog iDialog, CATRect iPosition)
    {
 
-     bool test = true;
      // Script is written only while state is true, and state is reset below, so each
      // setState(true) gives one launch on the next render.
-     if (((CATReportLaunchActiveXCommand)iDialog).isState() == test) {
+     if (((CATReportLaunchActiveXCommand)iDialog).isState()) {
         string command_name = ((CATReportLaunchActiveXCommand)iDialog).get_command();
         string viewer_id = ((CATReportLaunchActiveXCommand)iDialog).get_viewerId();
         string cab_name = ((CATReportLaunchActiveXCommand)iDialog).get_cab();

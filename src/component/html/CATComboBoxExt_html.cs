@@ -139,8 +139,7 @@ namespace com.quavanex.PPRNBJdialog.component.html
       if (LlComboBox.getEnable()) {
         iDocumentWriter.includeScript("PopupWindow.js");
         iDocumentWriter.includeScript("ComboBoxExt.js");
-        java.lang.StringBuffer LlInitScript = null;
-        LlInitScript = new java.lang.StringBuffer("initComboExt(");
+        java.lang.StringBuffer LlInitScript = new java.lang.StringBuffer("initComboExt(");
         bool LlForceActivation = false;
         // A non-editable box with an activation callback has the client script trigger activation
         // when an item is picked.

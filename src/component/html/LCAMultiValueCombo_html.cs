@@ -94,10 +94,9 @@ namespace com.quavanex.PPRNBJdialog.component.html
             {
                 iDocumentWriter.includeScript("PopupWindow.js");
                 iDocumentWriter.includeScript("MVComboBox.js");
-                StringBuilder buffer = null;
                 bool allowExclusion = false;
 
-                buffer = new StringBuilder("initMVCombo(");
+                StringBuilder buffer = new StringBuilder("initMVCombo(");
                 buffer.Append("'");
                 buffer.Append(iDocumentWriter.getFormName());
                 buffer.Append("', ");
@@ -114,8 +113,7 @@ namespace com.quavanex.PPRNBJdialog.component.html
                 // Each value is escaped for a single-quoted JavaScript literal. For example
                 // allowed values A and B give ['A', 'B'].
                 System.String[] allowedValues = theMultipleChoice.getAllowedValues();
-				int i;
-				for (i = 0; i < allowedValues.Length; i ++) {
+				for (int i = 0; i < allowedValues.Length; i ++) {
 					if (i > 0) buffer.Append(", ");
 					buffer.Append("'");
 					buffer.Append(CATUtilities.encodeToJsString(allowedValues[i]));
@@ -126,10 +124,10 @@ namespace com.quavanex.PPRNBJdialog.component.html
                 // A null value list is allowed and gives an empty array; a null allowed-value list
                 // would throw in the loop above.
                 System.String[] values = theMultipleChoice.getValues();
-				for (int i3 = 0; values != null && i3 < values.Length; i3 ++) {
-					if (i3 > 0) buffer.Append(", ");
+				for (int i = 0; values != null && i < values.Length; i ++) {
+					if (i > 0) buffer.Append(", ");
 					buffer.Append("'");
-					buffer.Append(CATUtilities.encodeToJsString(values[i3]));
+					buffer.Append(CATUtilities.encodeToJsString(values[i]));
 					buffer.Append("'");
 				}
                 buffer.Append("], ");

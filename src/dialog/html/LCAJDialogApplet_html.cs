@@ -51,7 +51,6 @@ public class LCAJDialogApplet_html : CATHTMLWidgetRenderer,CATIWidgetMenuSupport
     }
 
     public override void render(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iWriter, CATDialog iDialog, CATRect iPosition) {
-        LCAJDialogApplet_html lThis   = this;
         LCAJDialogApplet      lApplet = (LCAJDialogApplet) iDialog;
                   
 		// A hidden applet writes nothing at all, not even the sizing table.
@@ -85,7 +84,7 @@ public class LCAJDialogApplet_html : CATHTMLWidgetRenderer,CATIWidgetMenuSupport
 		
 		// The OS-specific archives come first; each already ends with a comma, so the plain
 		// archive list follows directly.
-		lArchive = lThis.getMultiOSArchivesFullPath(lMultiOSArchive, iDialog,iRenderer,lUseServerOS)+lArchive;
+		lArchive = getMultiOSArchivesFullPath(lMultiOSArchive, iDialog,iRenderer,lUseServerOS)+lArchive;
 		                                    
 		// Add the JSESSION ID
 		if (lApplet.getUseSession()) {
@@ -152,9 +151,9 @@ public class LCAJDialogApplet_html : CATHTMLWidgetRenderer,CATIWidgetMenuSupport
 				if (lValue != null) {
 					// NLS values end up inside single-quoted script strings, so single quotes are
 					// always escaped; double quotes only when "escapeDoubleQuote" is "true".
-					lValue = lThis.escapeSingleQuote(lValue);
+					lValue = escapeSingleQuote(lValue);
 					if (String.Equals("true", (String)lParams.get(PARAM_ESCAPE_DOUBLE_QUOTE), StringComparison.OrdinalIgnoreCase))
-						lValue = lThis.escapeDoubleQuote(lValue);
+						lValue = escapeDoubleQuote(lValue);
 					// Translated texts become ordinary applet params keyed by their NLS key and
 					// are emitted with the others below.
 					lParams.put(lKey, lValue);
@@ -250,7 +249,6 @@ public class LCAJDialogApplet_html : CATHTMLWidgetRenderer,CATIWidgetMenuSupport
   		}
 		
 		Enumeration lParamsKeys = lParams.keys();
-		lParamsKeys = lParams.keys();		
 		while (lParamsKeys!=null && lParamsKeys.hasMoreElements()) {
 			String lParamKey = (String)lParamsKeys.nextElement();
 			// Values are HTML-encoded for the attribute; a null value is written as "null".

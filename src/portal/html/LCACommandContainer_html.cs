@@ -710,8 +710,7 @@ namespace com.quavanex.PPRNBJdialog.portal.html
 					iDocumentWriter.includeScript("PopupWindow.js");
 					iDocumentWriter.includeScript("ComboBox.js");
 
-					System.Text.StringBuilder combo = null;
-					combo = new System.Text.StringBuilder("initCombo(");
+					System.Text.StringBuilder combo = new System.Text.StringBuilder("initCombo(");
 					combo.Append("'");
 					combo.Append(iDocumentWriter.getFormName());
 					combo.Append("', ");
