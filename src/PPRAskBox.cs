@@ -45,15 +45,15 @@ public class PPRAskBox : CATUserDialog
             _inputs = ParametersServices.extractParameters(CATDocumentManager.getDocument(iDialog), '/', '=');
 
             // Extraction du Title de la boite de dialogue
-            string iComponent   = (string)(_inputs.get("Component"));
-            string iMsgId   = (string)(_inputs.get("MsgId"));
-            if ((iComponent!=null) && (iMsgId!=null)) {
+            string component   = (string)(_inputs.get("Component"));
+            string msgId   = (string)(_inputs.get("MsgId"));
+            if ((component!=null) && (msgId!=null)) {
                CATMessageCatalog catalog=iDialog.getSession().getMessageCatalog();
                // Title and question are read from the catalog keys MsgId + ".AskTitle" and
                // ".AskQuestion" of Component.
-               string title=catalog.get(iComponent, iMsgId + ".AskTitle");
+               string title=catalog.get(component, msgId + ".AskTitle");
                if (title!=null) setTitle(replaceParameters(title, _inputs));
-               string msg=catalog.get(iComponent, iMsgId + ".AskQuestion");
+               string msg=catalog.get(component, msgId + ".AskQuestion");
                if (msg!=null) setMessage(replaceParameters(msg, _inputs));
             }
             // Removes control keys so only P0, P1... and other user parameters reach the answer
@@ -61,9 +61,9 @@ public class PPRAskBox : CATUserDialog
             _inputs.remove("Component");
             _inputs.remove("MsgId");
 
-            string iUserAnswer   = (string)(_inputs.get("UserAnswer"));
-            if (iUserAnswer!=null) {
-               _userAnswerClassName= iUserAnswer;
+            string answerClassName   = (string)(_inputs.get("UserAnswer"));
+            if (answerClassName!=null) {
+               _userAnswerClassName= answerClassName;
             }
             _inputs.remove("UserAnswer");
       }

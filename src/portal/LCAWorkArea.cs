@@ -557,13 +557,13 @@ public class LCATransientStackContainer : LCACommandContainer, LCACmdContainerSc
 			
 			// The stack now at the removed index becomes current; if it was the last one, the new
 			// last stack does.
-			int iStackIndex = _stacks.indexOf(_stack) ;
-			_stacks.removeElementAt(iStackIndex) ;
+			int lStackIndex = _stacks.indexOf(_stack) ;
+			_stacks.removeElementAt(lStackIndex) ;
 			
 			// Get the new stack to display. If no stack to display, get the
 			// last one.
-			if ( iStackIndex < _stacks.size() )
-			_stack = (java.util.Vector)_stacks.elementAt(iStackIndex) ;
+			if ( lStackIndex < _stacks.size() )
+			_stack = (java.util.Vector)_stacks.elementAt(lStackIndex) ;
 			else
 			_stack = (java.util.Vector)_stacks.lastElement() ;
 		}

@@ -19,9 +19,9 @@ namespace com.quavanex.PPRNBJdialog.component.html
 
             LCAMultiValueCombo theMultipleChoice = (LCAMultiValueCombo)iDialog;
             String themeFolder = "Theme_" + CATTheme.getThemeName(theMultipleChoice);
-            System.String iName = iRenderer.getName(iDialog);
+            System.String name = iRenderer.getName(iDialog);
 
-			String          iText    =theMultipleChoice.getText();
+			String          text    =theMultipleChoice.getText();
 
 
 			iDocumentWriter.write("<table BORDER=0 CELLPADDING=0 CELLSPACING=0><tr>" +
@@ -37,7 +37,7 @@ namespace com.quavanex.PPRNBJdialog.component.html
 			iDocumentWriter.write(" class='MVCombo'");
 			// The renderer's name names the field, so translateMessage gets this field's posted
 			// text back.
-			iDocumentWriter.write(" name=" + iName);
+			iDocumentWriter.write(" name=" + name);
 			iDocumentWriter.write(" cols=" + theMultipleChoice.getWidth());
 			iDocumentWriter.write(" rows=" + theMultipleChoice.getHeight());
 			if (CATPosition.isLooseConstr(iPosition) && CATPosition.isHJust(iPosition))
@@ -46,7 +46,7 @@ namespace com.quavanex.PPRNBJdialog.component.html
 			// with the form.
 			iDocumentWriter.write(" READONLY"                                   );
 			iDocumentWriter.write(">"                                           );
-			iDocumentWriter.write(encodeText(iText)                             );
+			iDocumentWriter.write(encodeText(text)                             );
 			iDocumentWriter.writeln("</textarea>");
 			iDocumentWriter.removeIndent();
 			iDocumentWriter.write("</td>" +
@@ -64,13 +64,13 @@ namespace com.quavanex.PPRNBJdialog.component.html
             {
                 imageURI = iRenderer.getIconURI(themeFolder + "/ComboArrow.gif");
                 imageOverURI = iRenderer.getIconURI(themeFolder + "/ComboArrowH.gif");
-                jsCode = "touchMVCombo(event, '" + iDocumentWriter.getFormName() + "', '" + iName + "');";
+                jsCode = "touchMVCombo(event, '" + iDocumentWriter.getFormName() + "', '" + name + "');";
             }
             else
                 imageURI = iRenderer.getIconURI(themeFolder + "/ComboArrowD.gif");
 
             iDocumentWriter.write("<img");
-            iDocumentWriter.write(" name='COMBO@" + iName + "'");
+            iDocumentWriter.write(" name='COMBO@" + name + "'");
             iDocumentWriter.write(" border=0 hspace=0 vspace=1");
             iDocumentWriter.write(" UNSELECTABLE=on");
             iDocumentWriter.write(" src='"); iDocumentWriter.write(imageURI); iDocumentWriter.write("'");
@@ -101,7 +101,7 @@ namespace com.quavanex.PPRNBJdialog.component.html
                 buffer.Append(iDocumentWriter.getFormName());
                 buffer.Append("', ");
                 buffer.Append("'");
-                buffer.Append(iName);
+                buffer.Append(name);
                 buffer.Append("', ");
                 // Two fixed false flags are passed positionally; their order must match the
                 // initMVCombo signature in the script.

@@ -19,16 +19,16 @@ namespace com.quavanex.PPRNBJdialog.component.html
 	{
 		public override void  render(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, CATDialog iDialog, CATRect iPosition)
 		{
-			PPRObjectContainer pucITEM = (PPRObjectContainer) iDialog;
-			CATSession session = pucITEM.getSession();
+			PPRObjectContainer container = (PPRObjectContainer) iDialog;
+			CATSession session = container.getSession();
 			
-			CATTheme theme = CATHTMLTheme.getTheme(pucITEM);
+			CATTheme theme = CATHTMLTheme.getTheme(container);
 			
-			System.String myName  = iRenderer.getName(pucITEM);
+			System.String myName  = iRenderer.getName(container);
 			
 			// Content-change notifications go to the renderer's onInternalChange, which refreshes
 			// the list.
-			pucITEM.addCallback(CATPrivate._refreshContent, iRenderer, "onInternalChange", null);
+			container.addCallback(CATPrivate._refreshContent, iRenderer, "onInternalChange", null);
 			
 			iDocumentWriter.write("<div id='DIV@");
 			iDocumentWriter.write(myName);
@@ -41,7 +41,7 @@ namespace com.quavanex.PPRNBJdialog.component.html
 			iDocumentWriter.writeln(" cellspacing=0 cellpadding=0 width='100%' height='100%'>");
 			iDocumentWriter.addIndent();
 
-            PortalUID[] objectList = pucITEM.getObjectList();
+            PortalUID[] objectList = container.getObjectList();
             // A null or empty list still writes one blank row, so the table is never empty.
             if (objectList == null || objectList.Length == 0)
             {
@@ -54,9 +54,9 @@ namespace com.quavanex.PPRNBJdialog.component.html
                 {
                     // Rows alternate styles: even indexes (0, 2, ...) use Table0Bis and odd ones
                     // use Table0 followed by spaces.
-                    bool iHighlight = ((i % 2) == 1);
+                    bool highlight = ((i % 2) == 1);
 
-                    string styleClass = "Table0" + ((!iHighlight)?"Bis":"   ");
+                    string styleClass = "Table0" + ((!highlight)?"Bis":"   ");
                     iDocumentWriter.write("<tr><td class=" + styleClass + " nowrap>");
                     System.String iconName = PPRObjectIconServices.getIconName(session, objectList[i]);
                     // Objects with no icon get a space in place of the image, so the names stay
@@ -110,12 +110,12 @@ namespace com.quavanex.PPRNBJdialog.component.html
 		/// </summary>
 		public override  CATSize computeSize(CATDialog iDialog)
 		{
-            PPRObjectContainer pucITEM = (PPRObjectContainer)iDialog;
-            CATSession session = pucITEM.getSession();
+            PPRObjectContainer container = (PPRObjectContainer)iDialog;
+            CATSession session = container.getSession();
 
-            CATTheme theme = CATHTMLTheme.getTheme(pucITEM);
+            CATTheme theme = CATHTMLTheme.getTheme(container);
 
-			PortalUID[] objectList = pucITEM.getObjectList();
+			PortalUID[] objectList = container.getObjectList();
 			CATSize res = null;
 
             if (objectList == null || objectList.Length == 0)

@@ -205,19 +205,19 @@ namespace com.quavanex.PPRNBJdialog.portal.html
 			{
 				noButton = false;
 
-				string next = iRenderer.getIconURI(theme + "/PortletPrevious.gif");
-				string nextJS = "return submitHidden('" + inputNameAction + "','Previous/"+command.getName()+"','" + iDocumentWriter.getFormName() + "');";
-				string nextTT = messagesCatalog.get("CATCmdContainerTooltips","Previous");
+				string buttonIcon = iRenderer.getIconURI(theme + "/PortletPrevious.gif");
+				string buttonJS = "return submitHidden('" + inputNameAction + "','Previous/"+command.getName()+"','" + iDocumentWriter.getFormName() + "');";
+				string buttonTooltip = messagesCatalog.get("CATCmdContainerTooltips","Previous");
 
-				com.quavanex.catjdialog.catjdghtml.CATButton_html.renderClickImage(iRenderer, iDocumentWriter, next, null,
-						"PREV@" + containerName, nextJS, true, nextTT, true); 
+				com.quavanex.catjdialog.catjdghtml.CATButton_html.renderClickImage(iRenderer, iDocumentWriter, buttonIcon, null,
+						"PREV@" + containerName, buttonJS, true, buttonTooltip, true); 
 
-				next = iRenderer.getIconURI(theme + "/PortletNext.gif");
-				nextJS = "return submitHidden('" + inputNameAction + "','Next/"+command.getName()+"','" + iDocumentWriter.getFormName() + "');";
-				nextTT = messagesCatalog.get("CATCmdContainerTooltips","Next");
+				buttonIcon = iRenderer.getIconURI(theme + "/PortletNext.gif");
+				buttonJS = "return submitHidden('" + inputNameAction + "','Next/"+command.getName()+"','" + iDocumentWriter.getFormName() + "');";
+				buttonTooltip = messagesCatalog.get("CATCmdContainerTooltips","Next");
 
-				com.quavanex.catjdialog.catjdghtml.CATButton_html.renderClickImage(iRenderer, iDocumentWriter, next, null,
-						"NEXT@" + containerName, nextJS, true, nextTT, true); 
+				com.quavanex.catjdialog.catjdghtml.CATButton_html.renderClickImage(iRenderer, iDocumentWriter, buttonIcon, null,
+						"NEXT@" + containerName, buttonJS, true, buttonTooltip, true); 
 			}
 
 			// noButton is forced false here because the work-area script always writes into this
@@ -230,12 +230,12 @@ namespace com.quavanex.PPRNBJdialog.portal.html
 			{
 				noButton = false;
 
-				string next = iRenderer.getIconURI(theme + "/PortletKill.gif");
-				string nextJS = "return submitHidden('" + inputNameAction + "','Kill/"+command.getName()+"','" + iDocumentWriter.getFormName() + "');";
-				string nextTT = messagesCatalog.get("CATCmdContainerTooltips","Close");
+				string buttonIcon = iRenderer.getIconURI(theme + "/PortletKill.gif");
+				string buttonJS = "return submitHidden('" + inputNameAction + "','Kill/"+command.getName()+"','" + iDocumentWriter.getFormName() + "');";
+				string buttonTooltip = messagesCatalog.get("CATCmdContainerTooltips","Close");
 
-				com.quavanex.catjdialog.catjdghtml.CATButton_html.renderClickImage(iRenderer, iDocumentWriter, next, null,
-						"CLOSE@" + containerName, nextJS, true, nextTT, true); 
+				com.quavanex.catjdialog.catjdghtml.CATButton_html.renderClickImage(iRenderer, iDocumentWriter, buttonIcon, null,
+						"CLOSE@" + containerName, buttonJS, true, buttonTooltip, true); 
 			}
 
 			// Bouton de fermeture de toutes les commandes
@@ -243,12 +243,12 @@ namespace com.quavanex.PPRNBJdialog.portal.html
 			{
 				noButton = false;
 
-				string next = iRenderer.getIconURI(theme + "/PortletKillAll.gif");
-				string nextJS = "return submitHidden('" + inputNameAction + "','KillAll"+command.getName()+"','" + iDocumentWriter.getFormName() + "');";
-				string nextTT = messagesCatalog.get("CATCmdContainerTooltips","CloseAll");
+				string buttonIcon = iRenderer.getIconURI(theme + "/PortletKillAll.gif");
+				string buttonJS = "return submitHidden('" + inputNameAction + "','KillAll"+command.getName()+"','" + iDocumentWriter.getFormName() + "');";
+				string buttonTooltip = messagesCatalog.get("CATCmdContainerTooltips","CloseAll");
 
-				com.quavanex.catjdialog.catjdghtml.CATButton_html.renderClickImage(iRenderer, iDocumentWriter, next, null,
-						"CLOSE@" + containerName, nextJS, true, nextTT, true); 
+				com.quavanex.catjdialog.catjdghtml.CATButton_html.renderClickImage(iRenderer, iDocumentWriter, buttonIcon, null,
+						"CLOSE@" + containerName, buttonJS, true, buttonTooltip, true); 
 			}
 
 			// Comme pas de bouton on met un espace pour avoir une hauteur minimum
@@ -501,28 +501,28 @@ namespace com.quavanex.PPRNBJdialog.portal.html
 				return iLabel;
 
 			// On se laisse de toute maniere de la place pour mettre ...
-			int c = MaxNameLength - 1;
+			int keptLength = MaxNameLength - 1;
 
 			string resultLabel = null;
 
 			// A positive TruncationPolicy keeps that many leading characters and fills the rest of
-			// c from the end. With MaxNameLength 20, policy 5 and a 30-character label, c is 19
-			// and xy is 14: the first 5 characters, "...", then the last 14.
+			// keptLength from the end. With MaxNameLength 20, policy 5 and a 30-character label,
+			// keptLength is 19 and tailLength is 14: the first 5 characters, "...", then the last 14.
 			if (TruncationPolicy > 0)
 			{
 				// Equilibrage : On commence a prendre au debut sur TruncationPolicy caracteres
 				// On termine sur le reste a la fin
-				int xy = c - TruncationPolicy;
+				int tailLength = keptLength - TruncationPolicy;
 
 				resultLabel = iLabel.Substring(0,TruncationPolicy) + "..." +
-							  iLabel.Substring(iLabel.Length - xy);
+							  iLabel.Substring(iLabel.Length - tailLength);
 			}
 			else
 			{
 				// On prend tout a la fin, sauf quelques caracteres en arriere
 				int truncAbs = -1 * TruncationPolicy;
 
-				resultLabel = iLabel.Substring(0,c - truncAbs) + "..." + 
+				resultLabel = iLabel.Substring(0,keptLength - truncAbs) + "..." + 
 							  iLabel.Substring(iLabel.Length - truncAbs);
 			}
 

@@ -34,14 +34,14 @@ namespace com.quavanex.PPRNBJdialog.portal.html
         /// </summary>
         override public void  render(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, CATDialog iDialog, CATRect iPosition)
         {
-            LCAPortal _this = (LCAPortal) iDialog;
+            LCAPortal portal = (LCAPortal) iDialog;
             CATTheme theme = CATHTMLTheme.getTheme(iDialog);
             
             iDocumentWriter.writeInHeader("<title>");
-            iDocumentWriter.writeInHeader(_this.getTitle());
+            iDocumentWriter.writeInHeader(portal.getTitle());
             iDocumentWriter.writeInHeader("</title>\n");
             
-            int nbStarters = _this.countStarterAreas();
+            int nbStarters = portal.countStarterAreas();
             CATSize[] starterSizes = new CATSize[nbStarters];
 
             // The starter column is never narrower than MIN_STARTER_WIDTH (200), even when every
@@ -52,7 +52,7 @@ namespace com.quavanex.PPRNBJdialog.portal.html
             {
                 // Each starter size is padded by HGAP and VGAP before use, so both the column
                 // width and the height shares include the spacing.
-                starterSizes[i] = getSize(_this.getStarterArea(i));
+                starterSizes[i] = getSize(portal.getStarterArea(i));
                 starterSizes[i].w += HGAP;
                 starterSizes[i].h += VGAP;
                 // maxHeight is the sum of the padded heights, not the largest one, because it
@@ -61,9 +61,9 @@ namespace com.quavanex.PPRNBJdialog.portal.html
                 if (starterSizes[i].w > maxWidth)
                     maxWidth = starterSizes[i].w;
             }
-            CATSize headerSize = getSize(_this.getHeader());
+            CATSize headerSize = getSize(portal.getHeader());
             
-            CATDialog footer = _this.getChild("Footer");
+            CATDialog footer = portal.getChild("Footer");
             // footerSize stays null without a footer; it is only read inside the matching footer
             // checks below.
             CATSize footerSize = (footer!=null) ? getSize(footer) : null;
@@ -86,7 +86,7 @@ namespace com.quavanex.PPRNBJdialog.portal.html
             
             /// header
             {
-                CATJdgFrameImpl header = CATJdgFrameImpl.renderFrameForWidget(iRenderer, iDocumentWriter, _this.getHeader(), "frameborder=0 noresize scrolling=no", "Banner");
+                CATJdgFrameImpl header = CATJdgFrameImpl.renderFrameForWidget(iRenderer, iDocumentWriter, portal.getHeader(), "frameborder=0 noresize scrolling=no", "Banner");
                 header.setStyleManager(new BodyClassStyleManager("Portal_Banner"));
             }
 
@@ -121,7 +121,7 @@ namespace com.quavanex.PPRNBJdialog.portal.html
                     }
                     for (int i = 0 ; i < nbStarters; i++)
                     {
-                        CATDialog area = _this.getStarterArea(i);
+                        CATDialog area = portal.getStarterArea(i);
                         CATJdgFrameImpl frame = CATJdgFrameImpl.renderFrameForWidget(iRenderer, iDocumentWriter, area, "scrolling=no frameborder=0", "Starter" + i);
                         // Only the first starter carries the collapse and expand controls; the
                         // others only get their themed background class.
@@ -136,7 +136,7 @@ namespace com.quavanex.PPRNBJdialog.portal.html
             }
 
             /// WorkArea
-            iRenderer.render(iDocumentWriter, _this.getWorkArea(), null);
+            iRenderer.render(iDocumentWriter, portal.getWorkArea(), null);
 
             // Closes the column frameset opened above; the work area frames must already be
             // written inside it.
@@ -222,21 +222,21 @@ namespace com.quavanex.PPRNBJdialog.portal.html
                 base.renderFrameRoot(iRoot, iRenderer, iWriter, iPathInfo, iParams);
                 iWriter.includeScript("FSCollapser.js");
                 
-                String leftJpg = iRenderer.getIconURI("CollapseLeft.gif");
-                String leftOvJpg = iRenderer.getIconURI("CollapseLeftH.gif");
+                String leftIcon = iRenderer.getIconURI("CollapseLeft.gif");
+                String leftOvIcon = iRenderer.getIconURI("CollapseLeftH.gif");
                 
-                String rightJpg = iRenderer.getIconURI("CollapseRight.gif");
-                String rightOvJpg = iRenderer.getIconURI("CollapseRightH.gif");
+                String rightIcon = iRenderer.getIconURI("CollapseRight.gif");
+                String rightOvIcon = iRenderer.getIconURI("CollapseRightH.gif");
                 
                 iWriter.write("<div id='CollapseDiv' style='position:absolute;width:");
                 iWriter.write("15px;");
                 iWriter.write("top:0;right:0;visibility:visible;z-index:100;'>");
                 iWriter.write("<img style='margin-top: 5; margin-right: 2;' align=right border=0  src='");
-                iWriter.write(leftJpg);
+                iWriter.write(leftIcon);
                 iWriter.write("' onClick='JdgCollapse_collapse(event);' onMouseOver=\"this.src='");
-                iWriter.write(leftOvJpg);
+                iWriter.write(leftOvIcon);
                 iWriter.write("';\" onMouseOut=\"this.src='");
-                iWriter.write(leftJpg);
+                iWriter.write(leftIcon);
                 iWriter.write("';\">");
                 iWriter.writeln("</div>");
 
@@ -248,11 +248,11 @@ namespace com.quavanex.PPRNBJdialog.portal.html
                 iWriter.write(bgcolor.getName());
                 iWriter.write(";position:absolute;height:100%;visibility:hidden;z-index:100;'>");
                 iWriter.write("<img style='margin-top: 5; margin-left: 2; margin-right: 2;' align=left border=0  src='");
-                iWriter.write(rightJpg);
+                iWriter.write(rightIcon);
                 iWriter.write("' onClick='JdgCollapse_expand(event);' onMouseOver=\"this.src='");
-                iWriter.write(rightOvJpg);
+                iWriter.write(rightOvIcon);
                 iWriter.write("';\" onMouseOut=\"this.src='");
-                iWriter.write(rightJpg);
+                iWriter.write(rightIcon);
                 iWriter.write("';\">");
                 iWriter.writeln("</div>");
             }

@@ -23,14 +23,14 @@ namespace com.quavanex.PPRNBJdialog.portal.html
         
         override public void  render(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, CATDialog iDialog, CATRect iPosition)
         {
-            LCAWorkArea _this = (LCAWorkArea) iDialog;
+            LCAWorkArea workArea = (LCAWorkArea) iDialog;
             CATTheme theme = CATHTMLTheme.getTheme(iDialog);
             
             iDocumentWriter.write("<FRAMESET id='WorkAreaFS'");
             
             // When the transient area has children the two frames share the height 50/50;
             // otherwise the transient row is collapsed to 0 and gets no frame spacing.
-            if (CATPrivate.countChildren(_this.getTransientArea()) > 0)
+            if (CATPrivate.countChildren(workArea.getTransientArea()) > 0)
             {
                 int ratio = 50;
                 iDocumentWriter.write(" rows='" + ratio + "%," + (100 - ratio) + "%'");
@@ -49,23 +49,23 @@ namespace com.quavanex.PPRNBJdialog.portal.html
             // Frames are named after their areas, and renderWorkAreaScript passes those same names
             // as WA_OTHER_NAME, so the names must stay in step.
             CATJdgFrameImpl pframe = CATJdgFrameImpl.renderFrameForWidget(iRenderer, iDocumentWriter,
-            _this.getPersistentArea(), 
+            workArea.getPersistentArea(), 
             "scrolling=no frameborder=1 style='border-style: solid; border-width: 0;'",
-            _this.getPersistentArea().getName());
+            workArea.getPersistentArea().getName());
             pframe.setStyleManager(new LCAPortal_html.BodyClassStyleManager("StdFrame"));
             
             CATJdgFrameImpl tframe = CATJdgFrameImpl.renderFrameForWidget(iRenderer, iDocumentWriter,
-            _this.getTransientArea(), 
+            workArea.getTransientArea(), 
             "scrolling=no frameborder=1 style='border-style: solid; border-width: 0;'",
-            _this.getTransientArea().getName());
+            workArea.getTransientArea().getName());
             tframe.setStyleManager(new LCAPortal_html.BodyClassStyleManager("StdFrame"));
             
             
             // An empty transient area is rendered collapsed; the callback on its frame for
             // internal changes is registered only in that case.
-            if (CATPrivate.countChildren(_this.getTransientArea()) == 0)
+            if (CATPrivate.countChildren(workArea.getTransientArea()) == 0)
             {
-                _this.getTransientArea().addCallback(CATPrivate._refreshSelection, 
+                workArea.getTransientArea().addCallback(CATPrivate._refreshSelection, 
                     tframe, "onInternalChange", null);
             }
             
@@ -86,9 +86,9 @@ namespace com.quavanex.PPRNBJdialog.portal.html
         /// </summary>
         public static void  renderWorkAreaScript(bool iRenderIcons, CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, LCACommandContainer container)
         {
-            LCAWorkArea _this = (LCAWorkArea) container.getParent();
+            LCAWorkArea workArea = (LCAWorkArea) container.getParent();
             
-            String name = iRenderer.getName(_this);
+            String name = iRenderer.getName(workArea);
             String containerName = iRenderer.getName(container);
             
             String theme = "Theme_" + CATTheme.getThemeName(container);
@@ -113,18 +113,18 @@ namespace com.quavanex.PPRNBJdialog.portal.html
             
             // WA_INDEX is 1 for the persistent area and 2 otherwise, and WA_OTHER_NAME always
             // names the opposite area.
-            if (container == _this.getPersistentArea())
+            if (container == workArea.getPersistentArea())
             {
                 buffer.append("WA_INDEX=1;\n");
                 buffer.append("WA_OTHER_NAME='");
-                buffer.append(_this.getTransientArea().getName());
+                buffer.append(workArea.getTransientArea().getName());
                 buffer.append("';\n");
             }
             else
             {
                 buffer.append("WA_INDEX=2;\n");
                 buffer.append("WA_OTHER_NAME='");
-                buffer.append(_this.getPersistentArea().getName());
+                buffer.append(workArea.getPersistentArea().getName());
                 buffer.append("';\n");
             }
 
