@@ -1,7 +1,6 @@
 using com.quavanex.catjdialog;
 using com.quavanex.catjdialog.catjdgxml;
 using com.quavanex.catjsystem;
-using com.quavanex.PPRNBJdialog.ActiveX;
 
 namespace com.quavanex.PPRNBJdialog.ActiveX.xml
 {
